@@ -30,7 +30,7 @@ public class AdaController : MonoBehaviour
 	public float minimumY = -60F;
 	public float maximumY = 60F;
 
-	void awake(){
+	void Awake(){
 		rb = gameObject.GetComponent<Rigidbody>();
 	}
 

@@ -29,7 +29,7 @@ public class ChuckController : MonoBehaviour
 	public float minimumY = -60F;
 	public float maximumY = 60F;
 
-	void awake(){
+	void Awake(){
 		rb = gameObject.GetComponent<Rigidbody>();
 	}
 

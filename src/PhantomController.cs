@@ -32,7 +32,7 @@ public class PhantomController : MonoBehaviour
 	public float minimumY = -60F;
 	public float maximumY = 60F;
 
-	void awake(){
+	void Awake(){
 		rb = gameObject.GetComponent<Rigidbody>();
 	}
 
