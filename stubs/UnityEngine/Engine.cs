@@ -46,7 +46,7 @@ namespace UnityEngine
             frameCount++;
             Input.Next(held, mouseX, mouseY);
             foreach (var script in Scripts())
-                if (script.enabled && script.gameObject.activeInHierarchy && started.Add(script))
+                if (Live(script) && started.Add(script))
                     Call(script, "Start");
             foreach (var script in Scripts().Where(Running))
                 Call(script, "FixedUpdate");
@@ -70,14 +70,22 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static bool Running(MonoBehaviour script) =>
-            script.enabled && script.gameObject.activeInHierarchy && started.Contains(script);
+        static bool Live(MonoBehaviour script) => script.enabled && script.gameObject.activeInHierarchy;
+
+        static bool Running(MonoBehaviour script) => Live(script) && started.Contains(script);
 
         // Lifecycle methods and messages are found by name, private ones included.
         internal static void Call(Component target, string method, params object[] args)
         {
             var found = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             found?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+        }
+
+        // To every MonoBehaviour of the object, disabled ones too.
+        internal static void Message(GameObject target, string method, params object[] args)
+        {
+            foreach (var script in target.components.OfType<MonoBehaviour>().ToList())
+                Call(script, method, args);
         }
 
         internal static void Destroy(GameObject gameObject) => toDestroy.Add(gameObject);
@@ -144,13 +152,11 @@ namespace UnityEngine
             return MathF.Abs(d.x) <= s.x + 1e-4f && MathF.Abs(d.y) <= s.y + 1e-4f && MathF.Abs(d.z) <= s.z + 1e-4f;
         }
 
-        // To every MonoBehaviour of both objects, disabled ones too; each is given the other's part.
+        // To both objects; each is given the other's part.
         static void Send(Collider body, Collider other, string method, object toOther, object toBody)
         {
-            foreach (var script in other.gameObject.components.OfType<MonoBehaviour>().ToList())
-                Call(script, method, toOther);
-            foreach (var script in body.gameObject.components.OfType<MonoBehaviour>().ToList())
-                Call(script, method, toBody);
+            Message(other.gameObject, method, toOther);
+            Message(body.gameObject, method, toBody);
         }
     }
 }

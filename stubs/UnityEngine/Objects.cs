@@ -53,12 +53,7 @@ namespace UnityEngine
             return component;
         }
 
-        // Calls the method on every MonoBehaviour of this object, disabled ones too.
-        public void SendMessage(string methodName)
-        {
-            foreach (var script in components.OfType<MonoBehaviour>().ToList())
-                Engine.Call(script, methodName);
-        }
+        public void SendMessage(string methodName) => Engine.Message(this, methodName);
 
         public static GameObject Find(string name) =>
             Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
