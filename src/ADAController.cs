@@ -16,6 +16,7 @@ public class AdaController : MonoBehaviour
 	public Vector3 jumpy;
     public bool isGrounded;
 	private bool isRunning;
+	private bool jumpPressed;
 	private Vector3 moveDirection;
 	private float rotationY = 0F;
 	private Vector3 startPosition;
@@ -87,6 +88,9 @@ public class AdaController : MonoBehaviour
 				speed = speed / 2;
 				isRunning = false;
 			}
+			// Kept for the next physics step, which may come later than this frame.
+			if(Input.GetKeyDown(KeyCode.Space))
+				jumpPressed = true;
 		}
 	void Move(){
 		// Keeps the physics vertical speed so gravity and jumps survive the horizontal overwrite.
@@ -109,11 +113,12 @@ public class AdaController : MonoBehaviour
 		// upward.
 		jumpForce = 20f;
 		jumpy = new Vector3(0, 2, 0);
-		if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
+		if (jumpPressed && isGrounded)
         {
             rb.AddForce(jumpy * jumpForce, ForceMode.Impulse);
             isGrounded = false;
         }
+		jumpPressed = false;
 	}
 
     void FixedUpdate()

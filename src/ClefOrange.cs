@@ -8,6 +8,7 @@ public class ClefOrange : MonoBehaviour
 {
 	private GameObject Txt;
 	private AudioSource TakeItem;
+	bool pressE;
 	
     // Start is called before the first frame update
 	
@@ -17,10 +18,15 @@ public class ClefOrange : MonoBehaviour
 		TakeItem = GameObject.Find("TakeItem").GetComponent<AudioSource>();
     }
 
+	// E is read each frame and kept for the next physics step, which may come later or more than once.
+	void Update(){
+		if (Input.GetKeyDown("e"))
+			pressE = true;
+	}
+
     private void OnTriggerStay(Collider other){
-		// GetKeyDown is true only in the frame the key is pressed, so the pickup happens once per
-		// press while inside.
-		if (other.gameObject.tag == "ADA" && Input.GetKeyDown("e")){
+		if (other.gameObject.tag == "ADA" && pressE){
+			pressE = false;
 			TakeItem.Play();
 			Inv.COrange = true;
 			// The prompt is hidden here because destroying this object does not raise
@@ -31,6 +37,7 @@ public class ClefOrange : MonoBehaviour
 	}
 	
 	private void OnTriggerEnter(Collider other){
+		pressE = false;
 		if (other.gameObject.tag == "ADA")
 			Txt.SetActive(true);
 	}

@@ -11,6 +11,7 @@ public class EndButton : MonoBehaviour
     private Vector3 startPosition;
     private Vector3 DistanceToReach;
     private float timeToReachTarget;
+    bool pressE;
 
     void Start()
     {
@@ -22,15 +23,24 @@ public class EndButton : MonoBehaviour
         DistanceToReach = new Vector3(0.0f, 0.05f, 0.05f);
     }
 
+    // E is read each frame and kept for the next physics step, which may come later or more than once.
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.E))
+            pressE = true;
+    }
+
     void OnTriggerEnter(Collider other)
     {
+        pressE = false;
         Txt.SetActive(true);
     }
     
     void OnTriggerStay(Collider other)
     {
-        if(Input.GetKeyDown(KeyCode.E))
+        if(pressE)
         {
+            pressE = false;
             StartCoroutine(MoveToPosition(
                 transform, startPosition - DistanceToReach, timeToReachTarget));
 

@@ -18,6 +18,7 @@ public class LecteurManager : MonoBehaviour
 	private float timeToReachTarget;
 	private AudioSource Unlock;
 	private AudioSource Error;
+	bool pressE;
 	
 	#region Mouvement Bouton
 	public enum MyEnumeratedType {
@@ -41,23 +42,30 @@ public class LecteurManager : MonoBehaviour
     }
 	#endregion
 	
+	// E is read each frame and kept for the next physics step, which may come later or more than once.
+	void Update(){
+		if (Input.GetKeyDown("e"))
+			pressE = true;
+	}
+	
     private void OnTriggerStay(Collider other){
-		if (other.gameObject.tag == "ADA" && Input.GetKeyDown("e") && Inv.COrange){
+		if (other.gameObject.tag == "ADA" && pressE && Inv.COrange && !Isopen){
+			pressE = false;
 			Unlock.Play();
 			KeyTodisplay.SetActive(true);
 			// Moves the card down 1 unit over 0.3 s. At 60 fps t grows by about 0.056 per frame,
 			// which takes about 18 frames.
 			StartCoroutine(MoveToPosition(KeyTodisplay.transform, startPosition-DistanceToReach, timeToReachTarget));
 			Isopen = true;
-			// Isopen is not checked here, so every press while holding the key sends "Open" to
-			// Door again.
+			// Sent once: Isopen stops a second press from closing the laser again.
 			Door.SendMessage("Open");
 			// Starts 0.1 s after the move should finish, at 0.4 s, so the card is hidden only once
 			// it is down.
 			StartCoroutine(WaitTime(timeToReachTarget+0.1f));
 		}
 		// The error branch applies only while the reader has never been opened.
-		if (other.gameObject.tag == "ADA" && Input.GetKeyDown("e") && !Inv.COrange && !Isopen){
+		if (other.gameObject.tag == "ADA" && pressE && !Inv.COrange && !Isopen){
+			pressE = false;
 			Error.Play();
 			Txt.SetActive(false);
 			TxTError.SetActive(true);
@@ -67,6 +75,7 @@ public class LecteurManager : MonoBehaviour
 	}
 	
 	private void OnTriggerEnter(Collider other){
+		pressE = false;
 		if (other.gameObject.tag == "ADA" && !Isopen){
 			Txt.SetActive(true);
 			TxTError.SetActive(false);

@@ -90,10 +90,11 @@ public class PhantomController : MonoBehaviour
 				speed = speed / 2;
 				isRunning = false;
 			}
+			// R and F are read each frame; a physics step may not come in every frame.
+			vol();
 		}
 
 	void Move(){
-		vol();
 		// truc replaces the physics vertical speed every step, so Phantom hovers without falling
 		// while neither key is held.
 		Vector3 vitY = new Vector3(0, truc, 0);

@@ -14,6 +14,13 @@ static class Play
             Engine.Frame(keys);
     }
 
+    // A press in a frame with no fixed step, then a frame that has one.
+    public static void PressBetweenSteps(KeyCode key)
+    {
+        Engine.Frame(new[] { key }, steps: 0);
+        Run(1);
+    }
+
     public static GameObject Find(string name) => GameObject.Find(name);
     public static Vector3 At(string name) => Find(name).transform.position;
     public static bool Shown(string panel) => Find("Canvas - UI").transform.Find(panel).gameObject.activeSelf;
@@ -107,6 +114,11 @@ public class JobTests
         Play.Run(1, KeyCode.Space);
         Play.Run(5);
         Assert.True(Play.At("ADA").y > 3);
+
+        Play.Level();
+        Play.PressBetweenSteps(KeyCode.Space);
+        Play.Run(4);
+        Assert.True(Play.At("ADA").y > 3);
     }
 
     [Fact]
@@ -128,11 +140,15 @@ public class JobTests
         Play.Level();
         Play.Run(1, KeyCode.Alpha3);
         Play.Run(10, KeyCode.R);
+        Play.Run(1);
         Assert.Equal(2.0f, Play.At("Phantom").y, 3);
         Play.Run(10);
         Assert.Equal(2.0f, Play.At("Phantom").y, 3);
         Play.Run(20, KeyCode.F);
         Assert.Equal(1.0f, Play.At("Phantom").y, 3);
+        Engine.Frame(new[] { KeyCode.R }, steps: 0);
+        Play.Run(10, KeyCode.R);
+        Assert.Equal(2.0f, Play.At("Phantom").y, 3);
     }
 
     [Fact]
@@ -163,7 +179,7 @@ public class JobTests
         Play.Level();
         Play.Run(18, KeyCode.W);
         Assert.True(Play.Shown("TxtCarte"));
-        Play.Run(1, KeyCode.E);
+        Play.PressBetweenSteps(KeyCode.E);
         Assert.True(Play.Find("TakeItem").GetComponent<AudioSource>().isPlaying);
         Assert.True(Inv.COrange);
         Assert.False(Play.Shown("TxtCarte"));
@@ -177,7 +193,7 @@ public class JobTests
         Play.Level();
         Inv.COrange = true;
         Play.Run(36, KeyCode.W);
-        Play.Run(1, KeyCode.E);
+        Play.PressBetweenSteps(KeyCode.E);
         Assert.True(Play.Find("Unlock").GetComponent<AudioSource>().isPlaying);
         Assert.False(Play.Armed);
         var card = GetCard();
@@ -187,6 +203,9 @@ public class JobTests
         Play.Run(15);
         Assert.False(card.activeSelf);
         Assert.Equal(2f, card.transform.position.y);
+        Play.Run(1, KeyCode.E);
+        Play.Run(1);
+        Assert.False(Play.Armed);
     }
 
     // The card is inactive at first, so GameObject.Find can't see it; the reader holds it.
@@ -209,7 +228,7 @@ public class JobTests
         Play.Find("Laser").SendMessage("Open");
         Play.Run(76, KeyCode.W);
         Assert.True(Play.Shown("TxtInterraction"));
-        Play.Run(1, KeyCode.E);
+        Play.PressBetweenSteps(KeyCode.E);
         Assert.True(Cursor.visible);
         Assert.Equal("Scene/Credit", Engine.LoadedScene);
         Play.Run(4);
@@ -228,6 +247,7 @@ public class RuleTests
         Play.Run(36, KeyCode.W);
         Assert.True(Play.Shown("TxtInterraction"));
         Play.Run(1, KeyCode.E);
+        Play.Run(1);
         Assert.True(Play.Find("Error").GetComponent<AudioSource>().isPlaying);
         Assert.False(Play.Shown("TxtInterraction"));
         Play.Run(74);
@@ -244,9 +264,9 @@ public class RuleTests
         Play.Find("ClefOrange").transform.position = Play.At("Spooky");
         Play.Run(1, KeyCode.Alpha2);
         Play.Run(1, KeyCode.E);
+        Play.Run(1);
         Assert.False(Inv.COrange);
         Assert.False(Play.Shown("TxtCarte"));
-        Play.Run(1);
         Assert.NotNull(Play.Find("ClefOrange"));
     }
 

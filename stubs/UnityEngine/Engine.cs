@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: its frame loop, with simple box
-// physics and coroutines. Frame runs one fixed step of 0.02 s.
+// physics and coroutines. Frame runs one fixed step of 0.02 s, or as many as it is given.
 using System.Collections;
 using System.Reflection;
 
@@ -40,17 +40,20 @@ namespace UnityEngine
             Input.Next(new KeyCode[0], 0, 0);
         }
 
-        // One frame, with the keys held in it and the mouse movement.
-        public static void Frame(IEnumerable<KeyCode> held, float mouseX = 0, float mouseY = 0)
+        // One frame, with the keys held in it, the mouse movement and its fixed steps.
+        public static void Frame(IEnumerable<KeyCode> held, float mouseX = 0, float mouseY = 0, int steps = 1)
         {
             frameCount++;
             Input.Next(held, mouseX, mouseY);
             foreach (var script in Scripts())
                 if (Live(script) && started.Add(script))
                     Call(script, "Start");
-            foreach (var script in Scripts().Where(Running))
-                Call(script, "FixedUpdate");
-            Physics();
+            for (int i = 0; i < steps; i++)
+            {
+                foreach (var script in Scripts().Where(Running))
+                    Call(script, "FixedUpdate");
+                Physics();
+            }
             foreach (var script in Scripts().Where(Running))
                 Call(script, "Update");
             foreach (var routine in routines.ToList())
