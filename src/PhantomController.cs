@@ -19,7 +19,7 @@ public class PhantomController : MonoBehaviour
 	/// <summary>
 	/// Vertical speed in units per second: 5 while R is held, -5 while F is held, and 0 otherwise.
 	/// </summary>
-	float truc;
+	float verticalSpeed;
 	private Vector3 startPosition;
 
 	public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
@@ -38,7 +38,7 @@ public class PhantomController : MonoBehaviour
 
     void Start()
     {
-		truc = 0;
+		verticalSpeed = 0;
         if (rb){
 		    rb.freezeRotation = true;
 		}
@@ -95,11 +95,11 @@ public class PhantomController : MonoBehaviour
 		}
 
 	void Move(){
-		// truc replaces the physics vertical speed every step, so Phantom hovers without falling
+		// verticalSpeed replaces the physics vertical speed every step, so Phantom hovers without falling
 		// while neither key is held.
-		Vector3 vitY = new Vector3(0, truc, 0);
+		Vector3 vitY = new Vector3(0, verticalSpeed, 0);
 
-		// The fixed step is 0.02 s by default, so 500 gives 10 units/s horizontally. truc is not
+		// The fixed step is 0.02 s by default, so 500 gives 10 units/s horizontally. verticalSpeed is not
 		// scaled by time.
 		rb.velocity = moveDirection * speed * Time.deltaTime;
         rb.velocity += vitY;
@@ -108,11 +108,11 @@ public class PhantomController : MonoBehaviour
 	
 	void vol(){
 		if(Input.GetKeyDown("r")){
-			truc = 5;
+			verticalSpeed = 5;
 		} else if(Input.GetKeyDown("f")){
-			truc = -5;
+			verticalSpeed = -5;
 		} else if(Input.GetKeyUp("r") || Input.GetKeyUp("f")){
-			truc = 0;
+			verticalSpeed = 0;
 		}
 	}
 	
