@@ -11,7 +11,7 @@ public class GameController : MonoBehaviour
 	public GameObject ADA;
     public GameObject ADA_cam;
 	private CameraRotate ADA_cam_script;
-	private Camera ADA_cam2;
+	private Camera ADA_camera;
 	private AudioListener ADA_Listener; 
     //-----------------
 	//Spooky------------
@@ -74,11 +74,11 @@ public class GameController : MonoBehaviour
 			// the whole object, so keep the two styles apart when editing.
 			ADA_script = ADA.GetComponent<AdaController>();
             ADA_cam_script = ADA_cam.GetComponent<CameraRotate>();
-            ADA_cam2 = ADA_cam.GetComponent<Camera>();
+            ADA_camera = ADA_cam.GetComponent<Camera>();
             ADA_Listener = ADA_cam.GetComponent<AudioListener>(); 
 			ADA_script.enabled = false;
             ADA_cam_script.enabled = false;
-            ADA_cam2.enabled = false;
+            ADA_camera.enabled = false;
             ADA_Listener.enabled = false;
 			
 			
@@ -110,7 +110,7 @@ public class GameController : MonoBehaviour
 			UiADA.SetActive(true);
 			ADA_script.enabled = true;
             ADA_cam_script.enabled = true;
-            ADA_cam2.enabled = true;
+            ADA_camera.enabled = true;
             ADA_Listener.enabled = true;
 		}
 		//Spooky------------
@@ -169,7 +169,7 @@ public class GameController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Alpha1) && ADAactiv) {
             ADA_script.enabled = true;
             ADA_cam_script.enabled = true;
-            ADA_cam2.enabled = true;
+            ADA_camera.enabled = true;
             ADA_Listener.enabled = true;
             
             UiADA.SetActive(true);
@@ -205,7 +205,7 @@ public class GameController : MonoBehaviour
 
             ADA_script.enabled = false;
             ADA_cam_script.enabled = false;
-            ADA_cam2.enabled = false;
+            ADA_camera.enabled = false;
             ADA_Listener.enabled = false;
             rb = ADA.GetComponent<Rigidbody>();
             rb.velocity = new Vector3(0f, 0f, 0f);
@@ -236,7 +236,7 @@ public class GameController : MonoBehaviour
 
             ADA_script.enabled = false;
             ADA_cam_script.enabled = false;
-            ADA_cam2.enabled = false;
+            ADA_camera.enabled = false;
             ADA_Listener.enabled = false;
             rb = ADA.GetComponent<Rigidbody>();
             rb.velocity = new Vector3(0f, 0f, 0f);
@@ -265,7 +265,7 @@ public class GameController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Alpha4) && Chuckactiv){
             ADA_script.enabled = false;
             ADA_cam_script.enabled = false;
-            ADA_cam2.enabled = false;
+            ADA_camera.enabled = false;
             ADA_Listener.enabled = false;
             rb = ADA.GetComponent<Rigidbody>();
             rb.velocity = new Vector3(0f, 0f, 0f);
