@@ -9,7 +9,7 @@ using UnityEngine;
 public class LecteurManager : MonoBehaviour
 {
 	private GameObject Txt;
-	private GameObject TxTError;
+	private GameObject TxtError;
 	public GameObject Door;
 	public GameObject KeyTodisplay;
 	bool Isopen;
@@ -31,7 +31,7 @@ public class LecteurManager : MonoBehaviour
     {
 		Isopen = false;
 		Txt = GameObject.Find("Canvas - UI").transform.Find("TxtInterraction").gameObject;
-		TxTError = GameObject.Find("Canvas - UI").transform.Find("TxtErrorCart").gameObject;
+		TxtError = GameObject.Find("Canvas - UI").transform.Find("TxtErrorCart").gameObject;
 		Unlock = GameObject.Find("Unlock").GetComponent<AudioSource>();
 		Error = GameObject.Find("Error").GetComponent<AudioSource>();
 		// The card's rest position is captured once; every animation lowers it from or returns it
@@ -68,7 +68,7 @@ public class LecteurManager : MonoBehaviour
 			pressE = false;
 			Error.Play();
 			Txt.SetActive(false);
-			TxTError.SetActive(true);
+			TxtError.SetActive(true);
 			// Each press starts its own 1.5 s timer, so the earliest timer hides the message.
 			StartCoroutine(Wait());
 		}
@@ -78,7 +78,7 @@ public class LecteurManager : MonoBehaviour
 		pressE = false;
 		if (other.gameObject.tag == "ADA" && !Isopen){
 			Txt.SetActive(true);
-			TxTError.SetActive(false);
+			TxtError.SetActive(false);
 		}
 	}
 		
@@ -106,7 +106,7 @@ public class LecteurManager : MonoBehaviour
 	public IEnumerator Wait() 
 	{
      yield return new WaitForSeconds(1.5f);
-	 TxTError.SetActive(false);
+	 TxtError.SetActive(false);
 	}
 	
 	public IEnumerator WaitTime(float time){
@@ -115,6 +115,6 @@ public class LecteurManager : MonoBehaviour
 		// A duration of 0 snaps the hidden card back to startPosition ready for the next use.
 		StartCoroutine(MoveToPosition(KeyTodisplay.transform, startPosition, 0f));
 		Txt.SetActive(false);
-		TxTError.SetActive(false);
+		TxtError.SetActive(false);
 	}
 }
